@@ -125,9 +125,9 @@ public class Manager : MonoBehaviour
             {
                 for (int i = 0; i < SameColorsCubes.Count; i++)
                 {
-                    for (int j = i + 1; j < SameColorsCubes.Count; j++)
+                    for (int j = 0; j < SameColorsCubes.Count; j++)
                     {
-                        if (SameColorsCubes[i].name == SameColorsCubes[j].name)
+                        if (i != j && SameColorsCubes[i].name == SameColorsCubes[j].name)
                         {
                             if (!FilteredSameColorsCubes.Contains(SameColorsCubes[i]))
                             {
