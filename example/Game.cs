@@ -13,6 +13,7 @@ public static class Game
 {
     const int FramesPerSecond = 60;
     static readonly List<GameObject> panels = new List<GameObject>();
+    static readonly HashSet<string> shown = new HashSet<string>();
 
     public static bool Running { get { return !Host.stopped; } }
 
@@ -32,6 +33,7 @@ public static class Game
             }
         }
         Start(data, seed);
+        Command("wait 2");
         Console.WriteLine(Screen());
         string line;
         while (Running && (line = Console.ReadLine()) != null)
@@ -43,13 +45,12 @@ public static class Game
     }
 
     /// <summary>
-    /// Builds the scene on the data folder and lets it run for two seconds.
+    /// Builds the scene on the data folder; Random takes the seed when there is one.
     /// </summary>
     public static void Start(string data, int? seed)
     {
         CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
         Host.Start(Path.GetFullPath(data), seed, Build);
-        Frames(2 * FramesPerSecond);
     }
 
     /// <summary>
@@ -71,6 +72,7 @@ public static class Game
         {
             return;
         }
+        shown.Clear();
         try
         {
             switch (words[0])
@@ -110,7 +112,8 @@ public static class Game
 
     /// <summary>
     /// The grid from y 11 down to 4 (colour number, B for a block, . for empty), the labels, the panels and
-    /// notices showing, the tools' state and the background colour.
+    /// notices showing and those that came and went since the last command, the tools' state, the background
+    /// colour and where the Test object is.
     /// </summary>
     public static string Screen()
     {
@@ -131,9 +134,14 @@ public static class Game
             screen.AppendLine(label.name + " \"" + label.GetComponent<TextMesh>().text + "\"");
         }
         screen.AppendLine("showing: " + string.Join(", ", panels.Where(p => p.activeInHierarchy).Select(p => p.name)));
+        screen.AppendLine("came and went: " + string.Join(", ", shown.Where(name => GameObject.Find(name) == null)));
         if (Host.objects.Any(o => o.name == "glow" && o.renderer.enabled))
         {
             screen.AppendLine("blocks glow");
+        }
+        if (GameObject.Find("BackShadeBlockDrag").renderer.enabled)
+        {
+            screen.AppendLine("block shade shows");
         }
         GameObject column = GameObject.Find("RemoveAcolumnColumn");
         if (column.renderer.enabled)
@@ -176,6 +184,7 @@ public static class Game
         for (int i = 0; i < count && Running; i++)
         {
             Host.Frame();
+            shown.UnionWith(panels.Where(p => p.activeInHierarchy).Select(p => p.name));
         }
     }
 

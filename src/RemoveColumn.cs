@@ -50,7 +50,7 @@ public class RemoveColumn : MonoBehaviour
         RemoveColList.Clear();
         for (int i = 0; i < manager.Cubes.Count; i++)
         {
-                manager.Cubes[i].rigidbody.collider.enabled = true;
+                manager.Cubes[i].rigidbody.collider.enabled = manager.Cubes[i].name != "Block(Clone)";
 
         }
 
@@ -85,8 +85,11 @@ public class RemoveColumn : MonoBehaviour
     {
         randomPrefab = Random.Range(1, 5);
         RandomCube = Resources.Load("Cube" + randomPrefab) as GameObject;
+        // A new cube is placed at random only once no saved layout is flagged.
+        PlayerPrefs.SetInt("Saved", 2);
         RandomCube = Instantiate(RandomCube, transform.position, transform.rotation) as GameObject;
         manager.Cubes.Add(RandomCube);
+        RandomCube.GetComponent<CubePlayer>().MaterialNumber = randomPrefab;
         if (RandomCube.GetComponent<CubePlayer>().LoopisDone)
         {
             manager.looPofNewCubeisDone = true;

@@ -59,8 +59,7 @@ public class Share : MonoBehaviour
 			    intentObject.Call<AndroidJavaObject>("putExtra", intentClass.GetStatic<string>("EXTRA_STREAM"), uriObject);
                 intentObject.Call<AndroidJavaObject>("putExtra", intentClass.GetStatic<string>("EXTRA_TEXT"), "I just scored " + manager.ScoreInt + " points on " + manager.name+ "!. Check this out :) ...");
 			    intentObject.Call<AndroidJavaObject>("putExtra", intentClass.GetStatic<string>("EXTRA_SUBJECT"), manager.ScoreInt+" points on "+manager.name);
-			    // The MIME type says JPEG while the file is PNG.
-			    intentObject.Call<AndroidJavaObject>("setType", "image/jpeg");
+			    intentObject.Call<AndroidJavaObject>("setType", "image/png");
 
 			    AndroidJavaClass unity = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
 			    AndroidJavaObject currentActivity = unity.GetStatic<AndroidJavaObject>("currentActivity");

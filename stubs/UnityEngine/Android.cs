@@ -40,7 +40,7 @@ namespace UnityEngine
             }
             else
             {
-                values.Add(methodName + " " + string.Join(" ", args));
+                values.Add(methodName + " " + string.Join(" = ", args));
             }
         }
 

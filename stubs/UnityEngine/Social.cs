@@ -2,6 +2,7 @@
 // keeps each board's best score, answers true to a report once signed in, and prints a board when it is shown.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 
 namespace UnityEngine
 {
@@ -51,7 +52,7 @@ namespace UnityEngine.SocialPlatforms
 
         public void ShowLeaderboardUI()
         {
-            Console.WriteLine(GetType().Name + ": leaderboards " + string.Join(", ", boards));
+            Console.WriteLine(GetType().Name + ": leaderboards: " + string.Join(", ", boards.Select(b => b.Key + ", best " + b.Value)));
         }
     }
 }

@@ -18,13 +18,14 @@ namespace UnityEngine
         }
 
         /// <summary>
-        /// Steps at most maxDistanceDelta toward target and returns target itself once within the step.
+        /// Steps at most maxDistanceDelta toward target, and returns target itself once it lies within the step, to
+        /// the 1e-5 that == allows: with a fixed step the sum of steps drifts, and a slide must end on its cell.
         /// </summary>
         public static Vector3 MoveTowards(Vector3 current, Vector3 target, float maxDistanceDelta)
         {
             float dx = target.x - current.x, dy = target.y - current.y, dz = target.z - current.z;
             float distance = (float)Math.Sqrt(dx * dx + dy * dy + dz * dz);
-            if (distance <= maxDistanceDelta || distance == 0f)
+            if (distance <= maxDistanceDelta + 1e-5f)
             {
                 return target;
             }
