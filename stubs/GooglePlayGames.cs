@@ -6,7 +6,7 @@ namespace GooglePlayGames
 {
     public class PlayGamesPlatform : UnityEngine.SocialPlatforms.Local
     {
-        public static PlayGamesPlatform Instance { get; } = new PlayGamesPlatform();
+        public static PlayGamesPlatform Instance { get; internal set; }
 
         /// <summary>
         /// Makes this platform the one that Social speaks to.

@@ -30,7 +30,8 @@ namespace UnityEngine
         }
 
         /// <summary>
-        /// Starts the player anew: the data folder, the seed of Random, and the scene that build creates.
+        /// Starts the player anew, as a new process: the data folder, the seed of Random, no one signed in, and the
+        /// scene that build creates.
         /// </summary>
         internal static void Start(string dataPath, int? seed, Action build)
         {
@@ -38,6 +39,8 @@ namespace UnityEngine
             Application.persistentDataPath = dataPath;
             PlayerPrefs.values = null;
             Random.source = seed.HasValue ? new System.Random(seed.Value) : new System.Random();
+            Social.Active = new SocialPlatforms.Local();
+            GooglePlayGames.PlayGamesPlatform.Instance = new GooglePlayGames.PlayGamesPlatform();
             objects.Clear();
             doomed.Clear();
             routines.Clear();

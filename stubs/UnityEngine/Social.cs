@@ -8,7 +8,7 @@ namespace UnityEngine
 {
     public static class Social
     {
-        public static SocialPlatforms.Local Active = new SocialPlatforms.Local();
+        public static SocialPlatforms.Local Active;
 
         public static SocialPlatforms.Local localUser { get { return Active; } }
 
