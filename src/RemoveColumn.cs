@@ -85,7 +85,7 @@ public class RemoveColumn : MonoBehaviour
     {
         randomPrefab = Random.Range(1, 5);
         RandomCube = Resources.Load("Cube" + randomPrefab) as GameObject;
-        // A new cube is placed at random only once no saved layout is flagged.
+        // The new cube places itself at random only when no saved layout is flagged, as after a press on a cube.
         PlayerPrefs.SetInt("Saved", 2);
         RandomCube = Instantiate(RandomCube, transform.position, transform.rotation) as GameObject;
         manager.Cubes.Add(RandomCube);

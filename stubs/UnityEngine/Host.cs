@@ -86,7 +86,7 @@ namespace UnityEngine
                     .OrderBy(o => o.transform.position.z).FirstOrDefault();
                 Send(pressed, "OnMouseDown");
             }
-            if (Input.up && pressed != null)
+            if (Input.up && pressed != null && pressed.activeInHierarchy)
             {
                 Send(pressed, "OnMouseUp");
                 pressed = null;

@@ -11,7 +11,7 @@ namespace UnityEngine
     {
         internal bool destroyed;
 
-        public virtual string name { get; set; }
+        public string name { get; set; }
 
         public static Object Instantiate(Object original)
         {
@@ -107,8 +107,6 @@ namespace UnityEngine
         public Renderer renderer { get { return gameObject.renderer; } }
         public Collider collider { get { return gameObject.collider; } }
         public Rigidbody rigidbody { get { return gameObject.rigidbody; } }
-
-        public override string name { get { return gameObject.name; } set { gameObject.name = value; } }
 
         public T GetComponent<T>() where T : Component
         {
