@@ -37,6 +37,7 @@ public class HostTests : Play
         Assert.Equal(1, Printed("score 40 reported to YOUR_LEADERBOARD_ID: True"));
 
         Game.Command("tap signIn");
+        Assert.Equal(3, Printed("signed in Player"));
         Game.Command("swipe 2 11 right");
         Game.Command("wait 2");
         Assert.Equal(3, Printed("score 40 reported to YOUR_LEADERBOARD_ID: True"));
