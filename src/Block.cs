@@ -49,10 +49,10 @@ public class Block : MonoBehaviour {
 		// as loaded.
 		if (PlayerPrefs.GetInt("Saved") != 1){
 
-			// Random.Range with float bounds includes both ends, so spawn positions are not whole
-			// numbers unless the bounds make them so.
-			prefabPos.x = Random.Range (manager.boundryXN, manager.boundryXP);
-			prefabPos.y = Random.Range (manager.boundryYN, manager.boundryYP);
+			// The bounds are ints, and the int overload of Random.Range excludes the max, hence the
+			// +1 that lets a block land on either end.
+			prefabPos.x = Random.Range (manager.boundryXN, manager.boundryXP + 1);
+			prefabPos.y = Random.Range (manager.boundryYN, manager.boundryYP + 1);
 			prefabPos.z = 0;
 			transform.position = prefabPos;
 		
@@ -68,8 +68,8 @@ public class Block : MonoBehaviour {
 						// Exact Vector3 equality against other cubes; the block itself is skipped
 						// so it never collides with its own position.
 						if (manager.Cubes [f] != gameObject & manager.Cubes [f].transform.position == prefabPos) {
-								prefabPos.x = Random.Range (manager.boundryXN, manager.boundryXP);
-								prefabPos.y = Random.Range (manager.boundryYN, manager.boundryYP);
+								prefabPos.x = Random.Range (manager.boundryXN, manager.boundryXP + 1);
+								prefabPos.y = Random.Range (manager.boundryYN, manager.boundryYP + 1);
 								prefabPos.z = 0;
 								transform.position = prefabPos;
 								// Retries recursively after a reroll and breaks so the old scan

@@ -65,13 +65,13 @@ public class CubePlayer : MonoBehaviour
         orc = renderer.material.color;
         manager = GameObject.Find("Manager").GetComponent<Manager>();
         ColShade = GameObject.Find("RemoveAcolumnColumn");
-        // Cubes are only placed at random when no saved layout is flagged; once any cube has been
-        // pressed the flag is 2 and this placement is skipped.
+        // Cubes are only placed at random when no saved layout is flagged (1); once any cube has
+        // been pressed the flag is 2, so the cubes that come after a resumed start are placed too.
         if (PlayerPrefs.GetInt("Saved") != 1)
         {
-            // Random.Range with float bounds includes the upper bound, so this first pick can land
-            // on boundryXP or boundryYP itself.
-            prefabPos = new Vector3(Random.Range(manager.boundryXN, manager.boundryXP), Random.Range(manager.boundryYN, manager.boundryYP), 0f);
+            // The bounds are ints, and the int overload of Random.Range excludes the max, hence the
+            // +1 that lets this first pick land on boundryXP or boundryYP itself.
+            prefabPos = new Vector3(Random.Range(manager.boundryXN, manager.boundryXP + 1), Random.Range(manager.boundryYN, manager.boundryYP + 1), 0f);
             transform.position = prefabPos;
             loop();
             LoopisDone = true;
@@ -114,10 +114,10 @@ public class CubePlayer : MonoBehaviour
     {
         mousPos = Input.mousePosition;
         // The cube count is saved at press time so Sliding moves only the cubes that existed then,
-        // not any added during the slide.
-        managerCubeCount = manager.Cubes.Count;
-        // Any press marks the game as having started, which stops cubes from being placed at
-        // random on the next load.
+        // not any added during the slide. Cubes still fading go on this press, in the manager's tap.
+        managerCubeCount = manager.Cubes.Count - manager.FilteredSameColorsCubes.Count;
+        // Any press marks the game as having started: new cubes are placed at random, and the next
+        // load starts a new board unless the game is saved again.
         PlayerPrefs.SetInt("Saved", 2);
 
     }

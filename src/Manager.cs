@@ -272,10 +272,10 @@ public class Manager : MonoBehaviour
             // fade coloured cubes script //
             public IEnumerator FadeTo(float aValue, float aTime, GameObject FadeCube)
             {
-                // Looks up the cube by index on every access, so it must still be in Cubes until
-                // the fade ends.
+                // Looks up the cube by index on every access, so the fade ends early once a tap
+                // has taken the cube out of Cubes.
                 float alpha = Cubes[Cubes.IndexOf(FadeCube)].transform.renderer.material.color.a;
-                for (float t = 0.0f; t < 1.0f; t += Time.deltaTime / aTime)
+                for (float t = 0.0f; t < 1.0f && Cubes.Contains(FadeCube); t += Time.deltaTime / aTime)
                 {
                     Color newColor = new Color(Cubes[Cubes.IndexOf(FadeCube)].transform.renderer.material.color.r, Cubes[Cubes.IndexOf(FadeCube)].transform.renderer.material.color.g, Cubes[Cubes.IndexOf(FadeCube)].transform.renderer.material.color.b, Mathf.Lerp(alpha, aValue, t));
                     Cubes[Cubes.IndexOf(FadeCube)].transform.renderer.material.color = newColor;
@@ -456,6 +456,11 @@ public class Manager : MonoBehaviour
                     moveYP = false;
                     moveXN = false;
                     moveXP = false;
+                    // A tap during the fade takes and scores the fading cubes at once.
+                    if (FilteredSameColorsCubes.Count > 0)
+                    {
+                        deleteSameColorCubes();
+                    }
                     SameColorsCubes.Clear();
                     FilteredSameColorsCubes.Clear();
                     done1 = false;

@@ -38,6 +38,7 @@ public class Share : MonoBehaviour
 		
 		    // Apply must run before encoding so the pixels read in are uploaded to the texture.
 		    byte[] dataToSave = screenTexture.EncodeToPNG();
+		    Destroy(screenTexture);
 		
 		//create a file name for it all based on current Time (format is yyyy-mm-dd-hhmmss)
 		    string destination = Path.Combine(Application.persistentDataPath, System.DateTime.Now.ToString("yyyy-MM-dd-HHmmss") + ".png");

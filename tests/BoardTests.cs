@@ -86,6 +86,24 @@ public class BoardTests : Play
         Assert.Equal(cubes + 1 - gone, Coloured().Count);
     }
 
+    [Fact]
+    public void ATapWhileTheMatchFadesStillTakesAndScoresIt()
+    {
+        Start(Triple, "Score=9");
+        manager.cubeSpeed = 1;
+        Game.Command("swipe 4 9 down");
+        for (int frame = 0; frame < 600 && manager.FilteredSameColorsCubes.Count == 0; frame++)
+        {
+            Game.Command("wait 0.02");
+        }
+
+        Game.Command("drag 3 10 3 10");
+
+        Assert.Equal(12, manager.ScoreInt);
+        Assert.Single(Coloured());
+        Assert.Equal("1", Label("BlockMoves"));
+    }
+
     static IEnumerable<Vector3> Cells()
     {
         return Enumerable.Range(2, 5).SelectMany(x => Enumerable.Range(4, 8).Select(y => new Vector3(x, y, 0f)));

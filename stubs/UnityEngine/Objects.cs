@@ -31,7 +31,14 @@ namespace UnityEngine
         /// </summary>
         public static void Destroy(Object obj)
         {
-            Host.doomed.Add((GameObject)obj);
+            if (obj is GameObject)
+            {
+                Host.doomed.Add((GameObject)obj);
+            }
+            else
+            {
+                obj.destroyed = true;
+            }
         }
 
         public static bool operator ==(Object a, Object b)
