@@ -227,7 +227,6 @@ public class CubePlayer : MonoBehaviour
     /// </summary>
     void SameColorCheck()
     {
-        bool tr = true;
         //Y
 
         for (int i = 0; i < manager.Cubes.Count; i++)
@@ -250,7 +249,7 @@ public class CubePlayer : MonoBehaviour
 
         }
         //Y1
-        if(AboveMatch == tr && BelowMatch == false )
+        if(AboveMatch == true && BelowMatch == false )
         {
             for (int i = 0; i < manager.Cubes.Count; i++)
             {
@@ -264,7 +263,7 @@ public class CubePlayer : MonoBehaviour
 
         }
         //Y-1
-        else if (AboveMatch == false && BelowMatch == tr)
+        else if (AboveMatch == false && BelowMatch == true)
         {
             for (int i = 0; i < manager.Cubes.Count; i++)
             {
@@ -277,7 +276,7 @@ public class CubePlayer : MonoBehaviour
             }
 
         }
-        else if (AboveMatch == tr && BelowMatch == tr && !manager.SameColorsCubes.Contains(gameObject))
+        else if (AboveMatch == true && BelowMatch == true && !manager.SameColorsCubes.Contains(gameObject))
         {
             // Contains keeps the cube from being added twice when it is part of both a vertical
             // and a horizontal run.
@@ -303,7 +302,7 @@ public class CubePlayer : MonoBehaviour
 
         }
         //X1
-        if (RightMatch == tr && LeftMatch == false)
+        if (RightMatch == true && LeftMatch == false)
         {
             for (int i = 0; i < manager.Cubes.Count; i++)
             {
@@ -317,7 +316,7 @@ public class CubePlayer : MonoBehaviour
 
         }
         //
-        else if (RightMatch == false && LeftMatch == tr)
+        else if (RightMatch == false && LeftMatch == true)
         {
             for (int i = 0; i < manager.Cubes.Count; i++)
             {
@@ -331,7 +330,7 @@ public class CubePlayer : MonoBehaviour
             }
 
         }
-        else if (RightMatch == tr && LeftMatch == tr && !manager.SameColorsCubes.Contains(gameObject))
+        else if (RightMatch == true && LeftMatch == true && !manager.SameColorsCubes.Contains(gameObject))
         {
             manager.SameColorsCubes.Add(gameObject);
         }
@@ -570,8 +569,6 @@ public class CubePlayer : MonoBehaviour
     /// </summary>
     void Sliding()
     {
-        bool v = true;
-
         // Every cube runs this loop, not only the swiped one, and all move cubes that share its
         // row or column, so a shared line can be stepped more than once in a frame.
         if (manager.Cubes.Count <= manager.CubesGridCount)
@@ -587,7 +584,7 @@ public class CubePlayer : MonoBehaviour
                         manager.Cubes[i].transform.position = Vector3.MoveTowards(manager.Cubes[i].transform.position, new Vector3(manager.boundryXP - (manager.Cubes[i].GetComponent<CubePlayer>().CubesRightInt), manager.Cubes[i].transform.position.y, 0f), Time.deltaTime * manager.cubeSpeed);
                         // The finish flag makes each cube add to the counter only once per slide,
                         // however many cubes step it.
-                        if (manager.Cubes[i].GetComponent<CubePlayer>().finish == v && manager.Cubes[i].transform.position == new Vector3(manager.boundryXP - (manager.Cubes[i].GetComponent<CubePlayer>().CubesRightInt), manager.Cubes[i].transform.position.y, 0f))
+                        if (manager.Cubes[i].GetComponent<CubePlayer>().finish == true && manager.Cubes[i].transform.position == new Vector3(manager.boundryXP - (manager.Cubes[i].GetComponent<CubePlayer>().CubesRightInt), manager.Cubes[i].transform.position.y, 0f))
                         {
                             manager.SlideCompltedCounter++;
                             manager.Cubes[i].GetComponent<CubePlayer>().finish = false;
@@ -605,7 +602,7 @@ public class CubePlayer : MonoBehaviour
                     {
 
                         manager.Cubes[i].transform.position = Vector3.MoveTowards(manager.Cubes[i].transform.position, new Vector3(manager.boundryXN + manager.Cubes[i].GetComponent<CubePlayer>().CubesLeftInt, manager.Cubes[i].transform.position.y, 0f), Time.deltaTime * manager.cubeSpeed);
-                        if (manager.Cubes[i].GetComponent<CubePlayer>().finish == v && manager.Cubes[i].transform.position == new Vector3(manager.boundryXN + manager.Cubes[i].GetComponent<CubePlayer>().CubesLeftInt, manager.Cubes[i].transform.position.y, 0f))
+                        if (manager.Cubes[i].GetComponent<CubePlayer>().finish == true && manager.Cubes[i].transform.position == new Vector3(manager.boundryXN + manager.Cubes[i].GetComponent<CubePlayer>().CubesLeftInt, manager.Cubes[i].transform.position.y, 0f))
                         {
                             manager.SlideCompltedCounter++;
                             manager.Cubes[i].GetComponent<CubePlayer>().finish = false;
@@ -623,7 +620,7 @@ public class CubePlayer : MonoBehaviour
                     if (manager.Cubes[i].transform.position.x == transform.position.x && manager.Cubes[i].name != "Block(Clone)")
                     {
                         manager.Cubes[i].transform.position = Vector3.MoveTowards(manager.Cubes[i].transform.position, new Vector3(manager.Cubes[i].transform.position.x, manager.boundryYP - manager.Cubes[i].GetComponent<CubePlayer>().CubesAboveInt, 0f), Time.deltaTime * manager.cubeSpeed);
-                        if (manager.Cubes[i].GetComponent<CubePlayer>().finish == v && manager.Cubes[i].transform.position == new Vector3(manager.Cubes[i].transform.position.x, manager.boundryYP - manager.Cubes[i].GetComponent<CubePlayer>().CubesAboveInt, 0f))
+                        if (manager.Cubes[i].GetComponent<CubePlayer>().finish == true && manager.Cubes[i].transform.position == new Vector3(manager.Cubes[i].transform.position.x, manager.boundryYP - manager.Cubes[i].GetComponent<CubePlayer>().CubesAboveInt, 0f))
                         {
                             manager.SlideCompltedCounter++;
                             manager.Cubes[i].GetComponent<CubePlayer>().finish = false;
@@ -639,7 +636,7 @@ public class CubePlayer : MonoBehaviour
                     if (manager.Cubes[i].transform.position.x == transform.position.x && manager.Cubes[i].name != "Block(Clone)")
                     {
                         manager.Cubes[i].transform.position = Vector3.MoveTowards(manager.Cubes[i].transform.position, new Vector3(manager.Cubes[i].transform.position.x, manager.boundryYN + manager.Cubes[i].GetComponent<CubePlayer>().CubesBelowInt, 0f), Time.deltaTime * manager.cubeSpeed);
-                        if (manager.Cubes[i].GetComponent<CubePlayer>().finish == v && manager.Cubes[i].transform.position == new Vector3(manager.Cubes[i].transform.position.x, manager.boundryYN + manager.Cubes[i].GetComponent<CubePlayer>().CubesBelowInt, 0f))
+                        if (manager.Cubes[i].GetComponent<CubePlayer>().finish == true && manager.Cubes[i].transform.position == new Vector3(manager.Cubes[i].transform.position.x, manager.boundryYN + manager.Cubes[i].GetComponent<CubePlayer>().CubesBelowInt, 0f))
                         {
                             manager.SlideCompltedCounter++;
                             manager.Cubes[i].GetComponent<CubePlayer>().finish = false;
@@ -656,9 +653,6 @@ public class CubePlayer : MonoBehaviour
     {
         // Each cube recomputes its stopping distances on any press anywhere, so all of them are
         // ready before the swiped cube's OnMouseUp starts the slide.
-        bool lu = true;
-
-
         if (manager.Nomotion == false && Input.GetMouseButtonDown(0))
         {
             AboveMatch = false;
@@ -709,7 +703,7 @@ public class CubePlayer : MonoBehaviour
         // The colour check runs once per cube per move, only after every queued cube has arrived.
         // It also waits until exactly one new cube has been added and has finished placing itself,
         // so the new cube is counted in the runs.
-        if (ColShade.renderer.collider.enabled == false && manager.SlideCompltedCounter > 0 && manager.CubesToBeMoved.Count == manager.SlideCompltedCounter && GateA == false && manager.Cubes.Count == manager.CubeCountBeforeNew + 1 && manager.RandomCube != null && manager.RandomCube.GetComponent<CubePlayer>().LoopisDone == lu)
+        if (ColShade.renderer.collider.enabled == false && manager.SlideCompltedCounter > 0 && manager.CubesToBeMoved.Count == manager.SlideCompltedCounter && GateA == false && manager.Cubes.Count == manager.CubeCountBeforeNew + 1 && manager.RandomCube != null && manager.RandomCube.GetComponent<CubePlayer>().LoopisDone == true)
         {
             SameColorCheck();
             manager.ColorcheckCompletedCounter++;

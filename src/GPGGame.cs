@@ -70,10 +70,9 @@ public class GPGGame : MonoBehaviour
 
     void Update()
     {
-        bool l = true;
         // updateLeader keeps this to one report per game-over or win; it is reset only by a tap on
         // this object.
-        if (manager.GameOverCheck == l && !updateLeader || manager.WonLock == l && !updateLeader)
+        if (manager.GameOverCheck == true && !updateLeader || manager.WonLock == true && !updateLeader)
         {
             Social.ReportScore(manager.ScoreInt, "YOUR_LEADERBOARD_ID", OnSubmitScore);
             updateLeader = true;

@@ -20,10 +20,9 @@ public class GoogleLeaderBoards : MonoBehaviour
 
     void Update()
     {
-        bool d = true;
         // LockA is never cleared here, so only the first game over in this scene's lifetime is
         // reported.
-        if (manager.GameOverCheck == d && !LockA)
+        if (manager.GameOverCheck == true && !LockA)
         {
             Social.ReportScore(manager.ScoreInt, "YOUR_LEADERBOARD_ID", (bool success) => { });
             LockA = true;
