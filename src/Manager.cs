@@ -375,9 +375,9 @@ public class Manager : MonoBehaviour
             {
                 // Darkens the green and blue channels as the board fills. With 40 cells and 27
                 // cubes, 1 - (20/40)*160/255 ≈ 0.69. Below 7 cubes the value goes above 1.
-                float gb = 1f - (((float)Cubes.Count - 7)/CubesGridCount)*160/255;
-                float r = 1f - (((float)Cubes.Count - 7) / CubesGridCount) * 160 / 255;
-                Background1.renderer.material.color = new Color(1, gb, r);
+                float g = 1f - (((float)Cubes.Count - 7)/CubesGridCount)*160/255;
+                float b = 1f - (((float)Cubes.Count - 7) / CubesGridCount) * 160 / 255;
+                Background1.renderer.material.color = new Color(1, g, b);
             }
 
             public void ExtraBlock()
