@@ -32,7 +32,7 @@ public class Manager : MonoBehaviour
     public bool SlideCompltedCounterCapture;
     public int ColorcheckCompletedCounter = 0;
     public bool removeColoredCubes = false;
-    private bool done1 = false;
+    private bool removeColoredCubesSet = false;
     public int CubesGridCount;
     public List<GameObject> FilteredSameColorsCubes = new List<GameObject>();
     public GameObject Score;
@@ -439,10 +439,10 @@ public class Manager : MonoBehaviour
 
                 
 
-                if (SlideCompltedCounter == ((Cubes.Count) - (Blocks.Count+1)) && done1 == false) // minus 1 for missing cube in slide process
+                if (SlideCompltedCounter == ((Cubes.Count) - (Blocks.Count+1)) && removeColoredCubesSet == false) // minus 1 for missing cube in slide process
                 {
                     removeColoredCubes = true;
-                    done1 = true;
+                    removeColoredCubesSet = true;
                 }
 
                 effectsandNewCube();
@@ -463,7 +463,7 @@ public class Manager : MonoBehaviour
                     }
                     SameColorsCubes.Clear();
                     FilteredSameColorsCubes.Clear();
-                    done1 = false;
+                    removeColoredCubesSet = false;
                     lockA = false;
                     lockB = false;
                     if (RandomCube != null)
