@@ -93,25 +93,25 @@ public class Manager : MonoBehaviour
                 RandomPref();
             }
 
-            GameObject block9 = Instantiate(prefab2) as GameObject;
-            block9.transform.position = new Vector3(6.0f, 4.0f, 0.0f);
-            Cubes.Add(block9);
-            Blocks.Add(block9);
+            GameObject block1 = Instantiate(prefab2) as GameObject;
+            block1.transform.position = new Vector3(6.0f, 4.0f, 0.0f);
+            Cubes.Add(block1);
+            Blocks.Add(block1);
 
-            GameObject block10 = Instantiate(prefab2) as GameObject;
-            block10.transform.position = new Vector3(2.0f, 12.0f, 0.0f);
-            Cubes.Add(block10);
-            Blocks.Add(block10);
+            GameObject block2 = Instantiate(prefab2) as GameObject;
+            block2.transform.position = new Vector3(2.0f, 12.0f, 0.0f);
+            Cubes.Add(block2);
+            Blocks.Add(block2);
 
-            GameObject block11 = Instantiate(prefab2) as GameObject;
-            block11.transform.position = new Vector3(2.0f, 11.0f, 0.0f);
-            Cubes.Add(block11);
-            Blocks.Add(block11);
+            GameObject block3 = Instantiate(prefab2) as GameObject;
+            block3.transform.position = new Vector3(2.0f, 11.0f, 0.0f);
+            Cubes.Add(block3);
+            Blocks.Add(block3);
 
-            GameObject block12 = Instantiate(prefab2) as GameObject;
-            block12.transform.position = new Vector3(2.0f, 5.0f, 0.0f);
-            Cubes.Add(block12);
-            Blocks.Add(block12);
+            GameObject block4 = Instantiate(prefab2) as GameObject;
+            block4.transform.position = new Vector3(2.0f, 5.0f, 0.0f);
+            Cubes.Add(block4);
+            Blocks.Add(block4);
         }
         // Runs after both branches; it restores score values only when a save exists.
         SavedScores();
